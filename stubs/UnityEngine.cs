@@ -93,8 +93,8 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
             {
                 MethodInfo method = behaviour.GetType().GetMethod(methodName, MonoBehaviour.methods);
-                ParameterInfo[] parameters = method == null ? null : method.GetParameters();
-                if (method != null && (parameters.Length == 0 || parameters.Length == 1 && parameters[0].ParameterType.IsInstanceOfType(value)))
+                ParameterInfo[] parameters = method?.GetParameters();
+                if (parameters != null && (parameters.Length == 0 || parameters.Length == 1 && parameters[0].ParameterType.IsInstanceOfType(value)))
                 {
                     method.Invoke(behaviour, parameters.Length == 0 ? null : new[] { value });
                     received = true;
