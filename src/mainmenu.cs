@@ -289,14 +289,14 @@ public GameObject plane1;
         print(currentPlane);
     }
 
-    public void leftRight(string indx)
+    public void leftRight(string direction)
     {
-        if(indx == "right")
+        if(direction == "right")
         {
             audio.PlayOneShot(Buttonaudiclip, 1f);
             index++;
         }
-        else if (indx == "left")
+        else if (direction == "left")
         {
             audio.PlayOneShot(Buttonaudiclip, 1f);
             index--;
